@@ -20,5 +20,13 @@ public class CaptureScreenshot : MonoBehaviour
 	public string fileName = "Screenshot";
 	private int fileNo;
 
-	
+	void Update ()
+	{
+		if (Input.GetKeyDown (KeyCode.F12))
+		{
+			System.IO.Directory.CreateDirectory (path);
+			Application.CaptureScreenshot (path + "/" + fileName + "-" + fileNo + ".png", (int)quality);
+			fileNo++;
+		}
+	}
 }

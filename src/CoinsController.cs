@@ -30,7 +30,7 @@ public class CoinsController : MonoBehaviour {
 		CoinsController.coinCount++;
 
 		// * Save Money
-		PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + 1);
+		PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score", 0) + 1);
 		Destroy(gameObject);
 
 		FindObjectOfType<MenuScript> ().UpdateCoins ();
@@ -55,7 +55,7 @@ public class CoinsController : MonoBehaviour {
 
 
 
-		PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + CoinsController.coinCount);
+		PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score", 0) + CoinsController.coinCount);
 	}
 
 }

@@ -786,5 +786,6 @@ public class Menu_Manager : MonoBehaviour {
 
     public void RewardedVideo()
     {
+        AdsManager.Instance.ShowRewardedVideo();
     }
 }
