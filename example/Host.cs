@@ -94,9 +94,10 @@ public static class Host
 		}
 	}
 
+	// The fade follows game time, so it stops where time does.
 	static void Fade (GameObject target, float alpha, float seconds)
 	{
-		for (var steps = fade.LerpAlpha (alpha, seconds, target); steps.MoveNext ();)
+		for (var steps = fade.LerpAlpha (alpha, seconds, target); Time.timeScale > 0 && steps.MoveNext ();)
 			Engine.Frame ();
 		foreach (Renderer renderer in target.GetComponentsInChildren (typeof (Renderer)))
 			foreach (var material in renderer.materials)
@@ -147,7 +148,7 @@ public static class Host
 		m.Cash_Not_Available = Make ("Cash_Not_Available");
 		m.Back_btn = Make ("Back_btn");
 		m.Bikes = Many ("Bikes", 3);
-		m.BikesFeatures = Many ("BikesFeatures", 3);
+		m.BikesFeatures = Many ("BikesFeatures", 3, m.Garage);
 
 		var musicOnOff = Make ("musiconoff");
 		musicOnOff.AddComponent<AudioSource> ();

@@ -55,7 +55,7 @@ public class CoinsController : MonoBehaviour {
 
 
 
-		PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score", 0) + CoinsController.coinCount);
+		PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score", 0) + 100 * CoinsController.bonusMultiplier);
 	}
 
 }

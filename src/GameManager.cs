@@ -156,8 +156,8 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
-        // deltaTime follows timeScale, so the countdown slows with it.
-        totalTime -= Time.deltaTime;
+        // deltaTime follows timeScale, so the countdown slows with it, and it stops at zero.
+        totalTime = Mathf.Max(totalTime - Time.deltaTime, 0);
 
         UpdateLevelTimer(totalTime);
 
@@ -394,8 +394,8 @@ public class GameManager : MonoBehaviour
     {
 
         // Saved before loading, so a GameManager starting in the new scene reads the advanced
-        // number.
-        PlayerPrefs.SetInt("Level_Number", PlayerPrefs.GetInt("Level_Number") + 1);
+        // number. After the last level, 9, it starts again at level 0.
+        PlayerPrefs.SetInt("Level_Number", (PlayerPrefs.GetInt("Level_Number") + 1) % 10);
         Application.LoadLevel(2);
     }
 
@@ -418,7 +418,7 @@ public class GameManager : MonoBehaviour
     {
         // On the next frame, Update closes the prompt and shows the level-complete panel.
         PlayerPrefs.SetInt("Rate_Us", 1);
-        Application.OpenURL("https://play.google.com/store/apps/details?id=YOUR_PACKAGE_NAME&hl=en");
+        Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.identifier + "&hl=en");
     }
 
     public void Later_Rate_US()

@@ -279,6 +279,7 @@ public class Menu_Manager : MonoBehaviour {
         Garage.SetActive(true);
 
         menuState = 2;
+        bike = 1;
         Right.SetActive(true);
         Left.SetActive(false);
 
@@ -346,8 +347,14 @@ public class Menu_Manager : MonoBehaviour {
     public void Music_OFF()
     {
 
-        // The click plays at full volume here even when Sound is off.
-        audioBtn.PlayOneShot(Impact, 0.7F);
+        if (PlayerPrefs.GetInt("Sound") == 0)
+        {
+            audioBtn.PlayOneShot(Impact, 0);
+        }
+        else
+        {
+            audioBtn.PlayOneShot(Impact, 0.7F);
+        }
         Music[0].SetActive(true);
         Music[1].SetActive(false);
 
@@ -657,6 +664,7 @@ public class Menu_Manager : MonoBehaviour {
         }
         Garage.SetActive(false);
         MainMenu.SetActive(true);
+        menuState = 0;
 
         Bikes[0].SetActive(false);
         Bikes[1].SetActive(false);
@@ -679,6 +687,7 @@ public class Menu_Manager : MonoBehaviour {
 
         Garage.SetActive(false);
         MainMenu.SetActive(true);
+        menuState = 0;
 
         Bikes[0].SetActive(false);
         Bikes[1].SetActive(false);
@@ -698,6 +707,7 @@ public class Menu_Manager : MonoBehaviour {
         }
         Garage.SetActive(false);
         MainMenu.SetActive(true);
+        menuState = 0;
 
         Bikes[0].SetActive(false);
         Bikes[1].SetActive(false);

@@ -12,7 +12,7 @@ public class fade : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        mat = GetComponent<Material>();
+        mat = GetComponent<Renderer>().material;
 
 	}
 	
@@ -32,20 +32,25 @@ public class fade : MonoBehaviour {
         Component[] renderer;
         renderer = gameObjectToFade.GetComponentsInChildren(typeof(MeshRenderer));
 
-        foreach (Renderer rend in renderer)
+        // Each frame until the time is up lowers alpha by that frame's share of the way from 1.
+        for (float elapsed = 0; elapsed < time; elapsed += Time.deltaTime)
         {
-            // materials returns per-renderer instances, so shared materials elsewhere stay
-            // unchanged.
-            foreach (Material mat in rend.materials)
+            foreach (Renderer rend in renderer)
             {
-                col = mat.color;
-                // Fading to 0 over 2 s at deltaTime 0.02 lowers alpha by 0.01.
-                col.a -= (1 - newAlphaValue) / time * Time.deltaTime;
-                mat.color = col;
+                // materials returns per-renderer instances, so shared materials elsewhere stay
+                // unchanged.
+                foreach (Material mat in rend.materials)
+                {
+                    col = mat.color;
+                    // Fading to 0 over 2 s at deltaTime 0.02 lowers alpha by 0.01 a frame, down to
+                    // the new value.
+                    col.a = Mathf.Max(col.a - (1 - newAlphaValue) / time * Time.deltaTime, newAlphaValue);
+                    mat.color = col;
+                }
             }
-        }
 
-        yield return 0;
+            yield return 0;
+        }
         yield return 0;
     }
 }

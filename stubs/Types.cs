@@ -49,6 +49,7 @@ namespace UnityEngine
 		public static int RoundToInt (float f) => (int)Math.Round (f);
 		public static float Clamp01 (float value) => Math.Clamp (value, 0f, 1f);
 		public static float Abs (float f) => Math.Abs (f);
+		public static float Max (float a, float b) => Math.Max (a, b);
 
 		// The shortest turn from current to target, from -180 to 180 degrees.
 		public static float DeltaAngle (float current, float target) => ((target - current) % 360 + 540) % 360 - 180;
@@ -95,6 +96,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public Material[] materials = new Material[0];
+		public Material material => materials.Length > 0 ? materials[0] : null;
 	}
 
 	public class MeshRenderer : Renderer { }

@@ -162,7 +162,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Garage_WalksTheBikes_AndOffersBackOnlyOnAnOwnedOne ()
+	public void Garage_WalksTheBikesFromTheFirst_AndOffersBackOnlyOnAnOwnedOne ()
 	{
 		PlayerPrefs.SetInt ("Yellow_Purchase", 1);
 		Run ("click Menu_Manager.Garagee");
@@ -185,6 +185,10 @@ public class GameTests
 		Assert.Equal (1, Menu_Manager.bike);
 		Assert.True (Shown ("Bikes0") && Shown ("Right"));
 		Assert.False (Shown ("Left"));
+
+		Run ("click Menu_Manager.RightFirst", "key Escape", "click Menu_Manager.Garagee", "click Menu_Manager.RightFirst");
+		Assert.Equal (2, Menu_Manager.bike);
+		Assert.True (Shown ("Bikes1"));
 	}
 
 	[Fact]
@@ -319,7 +323,7 @@ public class GameTests
 		Assert.True (Shown ("RateUs"));
 		Assert.False (Shown ("LevelComplete"));
 
-		Assert.Contains ("OpenURL", Run ("click GameManager.Rate_US_Yes"));
+		Assert.Contains ("OpenURL https://play.google.com/store/apps/details?id=" + Application.identifier + "&", Run ("click GameManager.Rate_US_Yes"));
 		Assert.True (Shown ("LevelComplete"));
 		Assert.False (Shown ("RateUs"));
 
@@ -346,7 +350,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void NextLevel_UnlocksItInTheMenu_AndNextLoadsIt ()
+	public void NextLevel_UnlocksItInTheMenu_AndNextLoadsIt_OrTheFirstAfterTheLast ()
 	{
 		Level (0);
 		Run ("click GameManager.NextLevel");
@@ -360,6 +364,11 @@ public class GameTests
 		Run ("click GameManager.Main_Menu", "frames 1");
 		Assert.False (Shown ("Lock0"));
 		Assert.True (Shown ("Lock1"));
+
+		Level (9);
+		Run ("click GameManager.Next", "frames 2");
+		Assert.Equal (0, PlayerPrefs.GetInt ("Level_Number"));
+		Assert.True (Shown ("Level0") && GameObject.Find ("Bikes0(Clone)"));
 	}
 
 	[Fact]
@@ -400,6 +409,7 @@ public class GameTests
 
 		Run ("hit Bikes0(Clone) Ground", "turn Bikes0(Clone) 360");
 		Assert.Equal (700, CoinsController.GetCoinCount ());
+		Assert.Equal (700, PlayerPrefs.GetInt ("score"));
 	}
 
 	[Fact]
@@ -444,11 +454,11 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Fade_LowersEveryMaterialsAlphaByOneStep ()
+	public void Fade_BringsEveryMaterialsAlphaToTheNewValueOverTheTime ()
 	{
 		Level (0);
-		Assert.Contains ("Coin1 alpha 0.99", Run ("fade Level0 0 2"));
-		Assert.Equal (0.99f, Get ("Coin0").GetComponent<MeshRenderer> ().materials[0].color.a, 3);
+		Assert.Contains ("Coin1 alpha 0.5", Run ("fade Level0 0.5 1"));
+		Assert.Equal (0.5f, Get ("Coin0").GetComponent<MeshRenderer> ().materials[0].color.a);
 	}
 
 	[Fact]
