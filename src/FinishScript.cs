@@ -8,7 +8,6 @@ using UnityEngine;
 // * In MenuScript script, we do control level numbers. If the level number is bigger than number of scene(We use method GetSceneCount.)  open panel appears "'Congratulations.., You have finish all levels !"
 // 
 
-using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;				//we add this library for using panels
 
