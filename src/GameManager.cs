@@ -403,7 +403,6 @@ public class GameManager : MonoBehaviour
     {
         RateUs.SetActive(true);
         LevelComplete.SetActive(false);
-        LevelComplete.SetActive(false);
         LevelFailed.SetActive(false);
         // Invoke waits in scaled time, so time stops 1.1 game seconds after the prompt opens.
         Invoke("timescale",1.1f);
