@@ -13,13 +13,13 @@ public class moveWithPlayer : MonoBehaviour {
 	}
 
 	void Ali (){
-		player = GameObject.FindGameObjectWithTag ("fork").gameObject.transform;
+		player = GameObject.FindGameObjectWithTag ("fork").transform;
 	}
 	// Update is called once per frame
 	void Update () {
 		if (player == null)
 			return;
 		// Only x and z track the fork, so the camera keeps its own height.
-		transform.position = new Vector3(player.position.x,transform.position.y,player.transform.position.z);
+		transform.position = new Vector3(player.position.x,transform.position.y,player.position.z);
 	}
 }
